@@ -1,0 +1,8 @@
+using WordADay.Models;
+
+namespace WordADay.ViewModels
+{
+    public class BaseViewModel : BaseModel
+    {
+    }
+}
