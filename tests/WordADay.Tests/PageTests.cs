@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Xamarin.Forms;
@@ -13,20 +12,6 @@ namespace WordADay.Tests
 {
     public class PageTests
     {
-        /// <summary>
-        /// Starts the app as the phone host does, on a new empty database of its own.
-        /// </summary>
-        public static ContentPage Start()
-        {
-            var folder = Path.Combine(Path.GetTempPath(), "WordADay.Tests", Guid.NewGuid().ToString());
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
-            PhoneHost.Program.Init();
-            // Like the phone host, no synchronisation context: xunit's own would wait for the
-            // countdown loop, which never ends.
-            SynchronizationContext.SetSynchronizationContext(null);
-            return (ContentPage)new App().MainPage;
-        }
-
         static void Tap(ContentPage page, string name)
         {
             var view = page.FindByName<View>(name);
@@ -36,7 +21,7 @@ namespace WordADay.Tests
         [Fact]
         public void BackgroundTapStepsToTheNextColour()
         {
-            var page = Start();
+            var page = Phone.Start();
             Assert.Equal(Colors.MarineBackgroundColor, page.FindByName<View>("MainLayout").BackgroundColor);
 
             Tap(page, "ChangeBackgroundColorButton");
@@ -48,7 +33,7 @@ namespace WordADay.Tests
         [Fact]
         public void TextTapTurnsEveryLabelBlack()
         {
-            var page = Start();
+            var page = Phone.Start();
 
             Tap(page, "ChangeTextColorButton");
 
@@ -61,7 +46,7 @@ namespace WordADay.Tests
         [Fact]
         public void CountdownShowsTheTimeLeftToSevenOClock()
         {
-            var page = Start();
+            var page = Phone.Start();
 
             Thread.Sleep(1500);
 
