@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -41,9 +42,29 @@ namespace WordADay.Tests
             };
         }
 
+        /// <summary>
+        /// Every stored word, read through the app's own connection to the database.
+        /// </summary>
+        public static List<Word> AllStored()
+        {
+            return DependencyService.Get<IDatabaseHandler>().DbConnection().Table<Word>().ToList();
+        }
+
         public static Word Stored(string id)
         {
-            return DatabaseHandler.GetWords().Single(w => w.ID == id);
+            return AllStored().Single(w => w.ID == id);
+        }
+
+        /// <summary>
+        /// Waits up to ten seconds for the app's own background work to reach the condition.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(50);
+            }
+            Xunit.Assert.True(condition());
         }
 
         public static string Text(this ContentPage page, string label)
