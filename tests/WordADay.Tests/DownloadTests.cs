@@ -15,7 +15,7 @@ namespace WordADay.Tests
 {
     public class DownloadTests
     {
-        const string Word = @"{{""_id"": ""{0}"", ""word"": ""{1}"", ""definition"": ""d"", ""lang"": {2}, ""isPublic"": {3}}}";
+        const string WordJson = @"{{""_id"": ""{0}"", ""word"": ""{1}"", ""definition"": ""d"", ""lang"": {2}, ""isPublic"": {3}}}";
 
         static string Words(params string[] words)
         {
@@ -27,10 +27,10 @@ namespace WordADay.Tests
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, Words(
-                string.Format(Word, "w1", "flâner", 1, "true"),
-                string.Format(Word, "w2", "english", 0, "true"),
-                string.Format(Word, "w3", "privé", 1, "false"),
-                string.Format(Word, "w4", "flâner", 1, "true")));
+                string.Format(WordJson, "w1", "flâner", 1, "true"),
+                string.Format(WordJson, "w2", "english", 0, "true"),
+                string.Format(WordJson, "w3", "privé", 1, "false"),
+                string.Format(WordJson, "w4", "flâner", 1, "true")));
             using (var server = WordServer.Program.Create(file, 0))
             {
                 server.Start();
@@ -44,8 +44,8 @@ namespace WordADay.Tests
                 Assert.Equal(StateEnum.CURRENT, Stored("w1").State);
 
                 File.WriteAllText(file, Words(
-                    string.Format(Word, "w1", "flâner", 1, "true"),
-                    string.Format(Word, "w5", "chuchoter", 1, "true")));
+                    string.Format(WordJson, "w1", "flâner", 1, "true"),
+                    string.Format(WordJson, "w5", "chuchoter", 1, "true")));
                 var again = (ContentPage)new App().MainPage;
                 WaitFor(() => AllStored().Any(w => w.ID == "w5"));
 
