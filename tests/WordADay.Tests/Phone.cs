@@ -47,7 +47,10 @@ namespace WordADay.Tests
         /// </summary>
         public static List<Word> AllStored()
         {
-            return DependencyService.Get<IDatabaseHandler>().DbConnection().Table<Word>().ToList();
+            using (var database = DependencyService.Get<IDatabaseHandler>().DbConnection())
+            {
+                return database.Table<Word>().ToList();
+            }
         }
 
         public static Word Stored(string id)
