@@ -52,6 +52,8 @@ namespace WordADay.Helpers
                         // across refreshes.
                         if (query[0].State != StateEnum.UNSEEN) { word.State = query[0].State; }
                         if (isSeen) { word.State = StateEnum.SEEN; }
+                        // A downloaded copy arrives with IsFavorite false, so a stored favorite is kept.
+                        if (query[0].IsFavorite) { word.IsFavorite = true; }
                     }
 
                     if (word.LocalID != 0)

@@ -43,8 +43,8 @@ namespace WordADay.ViewModels
                     if (value.Antonyme != null) { value.Antonyme = "Antonyme" + ((value.Antonyme.Contains(",")) ? "s" : "") + " : " + value.Antonyme; }
 
                     var notificator = CrossLocalNotifications.Current;
-                    // Both notifications reuse LocalID as their id, so the 18:00 reminder can
-                    // replace the one shown after 60 seconds.
+                    // The 60-second notification uses LocalID as its id and the 18:00 reminder
+                    // -LocalID, so the reminder does not replace it.
                     notificator.Show(String.Format("{0} est le mot du jour", value.Mot),
                         String.Format("{0}", value.Definition),
                         value.LocalID,
@@ -61,7 +61,7 @@ namespace WordADay.ViewModels
                             
                             notificator.Show(String.Format("{0}, souvenez-vous-en !",value.Mot),
                                  String.Format("{0}", value.Definition),
-                                 value.LocalID,
+                                 -value.LocalID,
                                  DateTime.Now.AddSeconds(delta));
                         }
                     }

@@ -72,7 +72,7 @@ namespace WordADay.Tests
             double late = (DateTime.ParseExact(day.Groups[2].Value, "HH:mm:ss", null) - now.AddSeconds(60)).TotalSeconds;
             Assert.InRange(late - 86400 * Math.Round(late / 86400), -3, 3);
             Assert.Equal(now.Hour >= 7 && now.Hour < 18,
-                output.ToString().Contains("notification " + word.LocalID + " at 18:00:00: mot1, souvenez-vous-en ! | définition 1"));
+                output.ToString().Contains("notification -" + word.LocalID + " at 18:00:00: mot1, souvenez-vous-en ! | définition 1"));
         }
 
         [Fact]
@@ -80,12 +80,14 @@ namespace WordADay.Tests
         {
             var current = NewWord("1");
             current.State = StateEnum.CURRENT;
+            current.IsFavorite = true;
             var seen = NewWord("2");
             seen.State = StateEnum.SEEN;
             OpenDatabase(current, seen);
 
             DatabaseHandler.SaveWords(new[] { NewWord("1"), NewWord("2") }.ToList());
             Assert.Equal(StateEnum.CURRENT, Stored("1").State);
+            Assert.True(Stored("1").IsFavorite);
             Assert.Equal(StateEnum.SEEN, Stored("2").State);
 
             var seenAgain = NewWord("1");
